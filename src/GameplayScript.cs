@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Drives one play session: level or free-mode setup, countdown and fuel drain, pause, failure,
@@ -395,7 +394,7 @@ public class GameplayScript : MonoBehaviour
 			buttonClickSound.GetComponent<AudioSource> ().Play ();
 		}
 		CustomAnalytics.logDesignEvent("Pause Button Clicked");
-		ConsoliGSSUtills.showAd(3);
+		ConsoliPELDERIXUtills.showAd(3);
 
 		// A tiny non-zero timeScale stands in for a full stop. Anything scaled by Time.deltaTime
 		// almost freezes, and the bus rigidbody is paused separately.
@@ -420,7 +419,7 @@ public class GameplayScript : MonoBehaviour
 	public void watchvideoClicked()
 	{
 		WatchVideoDialogue.SetActive (false);
-		ConsoliGSSUtills.showRewardedVideo();
+		ConsoliPELDERIXUtills.showRewardedVideo();
 	} 
    
 
@@ -587,7 +586,7 @@ public class GameplayScript : MonoBehaviour
 		HideControls();
 
 		CustomAnalytics.logLevelFailed ("Level Number", "" + levelNumber);
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.showAd(2);
 
         if (PlayerPrefs.GetInt("FreeMode", 0) == 0)
         {
@@ -615,7 +614,7 @@ public class GameplayScript : MonoBehaviour
         HideControls();
 		CustomAnalytics.logDesignEvent ("ran out of fuel");
 		CustomAnalytics.logLevelFailed ("Level Number", "" + levelNumber);
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.showAd(2);
 
         if (PlayerPrefs.GetInt("FreeMode", 0) == 0)
         {
@@ -737,19 +736,19 @@ public class GameplayScript : MonoBehaviour
 	}
 	public void ShowGameCompleteAd()
 	{
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.showAd(2);
 	}
 
 	public void ShowGameGameOverAd()
 	{
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.showAd(2);
 	}
 
 
 	IEnumerator showAd_delay(float sec)
 	{
 		yield return new WaitForSeconds (sec);
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.showAd(2);
 
 	}
 
