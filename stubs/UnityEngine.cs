@@ -213,6 +213,7 @@ namespace UnityEngine
 	{
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
+		public override string ToString () => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	/// <summary>A rotation kept as its Euler angles: nothing here turns one vector by another.</summary>

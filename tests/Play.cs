@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>A new install's state, scenes built by the example's builders, frames of 1/50 s and the log.</summary>
+static class Play
+{
+	static StringWriter log = new StringWriter ();
+
+	public static void Reset ()
+	{
+		Scenes.Register ();
+		PlayerPrefs.DeleteAll ();
+		Time.timeScale = 1;
+		PlayerPrefTags.isMusicOn = PlayerPrefTags.isSoundOn = true;
+		MainMenuScript.MMadbool = false;
+		ConsoliPELDERIXUtills.adsRemoved = false;
+		PELDERIXInAppPurchases.paid = false;
+		log = new StringWriter ();
+		Console.SetOut (log);
+	}
+
+	/// <summary>Loads the scene and runs its first frame.</summary>
+	public static void Load (string scene)
+	{
+		Application.LoadLevel (scene);
+		Wait (0.02f);
+	}
+
+	public static void Wait (float seconds)
+	{
+		for (int i = (int)Math.Round (seconds / 0.02f); i > 0; i--) {
+			Engine.Frame (0.02f);
+		}
+	}
+
+	public static T Get<T> () where T : Component => Engine.objects.SelectMany (o => o.GetComponentsInChildren<T> ()).First ();
+	public static bool Active (string name) => Engine.Find (name).activeSelf;
+	public static string Log => log.ToString ();
+	public static int Count (string text) => Log.Split (text).Length - 1;
+}
