@@ -131,6 +131,9 @@ public class GameplayScript : MonoBehaviour
 	{
 
 		callonce = false;
+		// Restart and home clear isGameComplete, so after a time-out the old scene's last frames
+		// freeze time again before this one loads.
+		Time.timeScale = 1;
         MainMenuScript.MMadbool = true;
 
 		
