@@ -76,7 +76,7 @@ public static class Program
 	{
 		int dot = target.LastIndexOf ('.');
 		Type type = typeof(GameplayScript).Assembly.GetType (target.Substring (0, dot));
-		Component component = Engine.objects.SelectMany (o => o.GetComponentsInChildren<Component> ()).First (c => c.GetType () == type);
+		Component component = Engine.components.First (c => c.GetType () == type);
 		MethodInfo method = type.GetMethod (target.Substring (dot + 1));
 		Type parameter = method.GetParameters ().FirstOrDefault ()?.ParameterType;
 		object value = parameter == null ? null : parameter == typeof(GameObject) ? Engine.Find (arg) : Convert.ChangeType (arg, parameter, CultureInfo.InvariantCulture);

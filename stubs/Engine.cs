@@ -21,6 +21,8 @@ namespace UnityEngine
 		internal static bool building;
 		internal static double time;
 		internal static int frame;
+		/// <summary>Every component of the loaded scene, inactive objects' too.</summary>
+		public static IEnumerable<Component> components => objects.SelectMany (o => o.components);
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 
@@ -94,7 +96,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
-			MonoBehaviour[] all = objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToArray ();
+			MonoBehaviour[] all = components.OfType<MonoBehaviour> ().ToArray ();
 			foreach (MonoBehaviour b in all) {
 				if (b.live && !b.started) {
 					b.started = true;

@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			return Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<T> ().FirstOrDefault ();
+			return Engine.components.Where (c => c.gameObject.activeInHierarchy).OfType<T> ().FirstOrDefault ();
 		}
 	}
 

@@ -35,7 +35,7 @@ static class Play
 		}
 	}
 
-	public static T Get<T> () where T : Component => Engine.objects.SelectMany (o => o.GetComponentsInChildren<T> ()).First ();
+	public static T Get<T> () where T : Component => Engine.components.OfType<T> ().First ();
 	public static bool Active (string name) => Engine.Find (name).activeSelf;
 	public static string Log => log.ToString ();
 	public static int Count (string text) => Log.Split (text).Length - 1;
