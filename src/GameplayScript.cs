@@ -216,6 +216,7 @@ public class GameplayScript : MonoBehaviour
             if (levelNumber ==3 || levelNumber == 6 || levelNumber == 8 || levelNumber == 14 || levelNumber ==22)
 			{	 
 				main_cam.GetComponent<Skybox> ().material = nightSkyBox;
+				animatedCam.GetComponent<Skybox> ().material = nightSkyBox;
           	    PlayerPrefTags.isNightScene  = true;
                 Rain.SetActive(false);
 
@@ -321,8 +322,9 @@ public class GameplayScript : MonoBehaviour
                 totalTime -= Time.deltaTime;
                 TimeText.text = ToMinuteSeconds(totalTime);
                 // Drains 0.002 of the bar per second, so a full tank lasts 500 seconds (about 8
-                // min 20 s) of play.
-                GasFiller.fillAmount -= 0.002f * Time.deltaTime;
+                // min 20 s) of level play. Free mode hides the gas bar and never runs dry.
+                if (PlayerPrefs.GetInt("FreeMode", 0) == 0)
+                    GasFiller.fillAmount -= 0.002f * Time.deltaTime;
             }
             else
             {

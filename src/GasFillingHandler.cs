@@ -22,6 +22,9 @@ public class GasFillingHandler : MonoBehaviour {
     public int xp;
     public GameObject NotEnoughCash;
     bool once;
+    // Set when a paid refuel begins, so entering again before the collider is disabled starts no
+    // second one.
+    bool filling;
 	// Use this for initialization
 	void Start () {
         xp = PlayerPrefs.GetInt("XP", 0);
@@ -31,7 +34,7 @@ public class GasFillingHandler : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Bus"))
+        if (other.GetComponent<Collider>().tag.Equals("Bus") && !filling)
         {
             StartCoroutine(GasFilling());
    
@@ -58,6 +61,7 @@ public class GasFillingHandler : MonoBehaviour {
         // at Start.
         if (xp >= 100)
         {  
+            filling = true;
             yield return new WaitForSeconds(2f);
             
             once = true;

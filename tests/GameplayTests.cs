@@ -72,6 +72,9 @@ public class GameplayTests
 		Assert.Contains (Bus.transform.position, Game.SpawnPointsFreeMode.Select (p => p.transform.position));
 		Assert.False (Play.Active ("TimeBar") || Play.Active ("GasBar") || Play.Active ("Arrow"));
 		Assert.True (Game.IsGameStarted);
+		Play.Wait (501);
+		Assert.Equal (1, Game.GasFiller.fillAmount);
+		Assert.False (Play.Active ("LevelFailFuelDialog") || Game.isGameComplete);
 	}
 
 	[Fact]
