@@ -44,18 +44,18 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
 				// Both prefs default to 1, so a fresh install starts with music and sound on. A
 				// Music value other than 0 or 1 leaves isMusicOn unchanged.
-				int temp = PlayerPrefs.GetInt ("Music", 1);
-				if (temp == 0) {
+				int musicPref = PlayerPrefs.GetInt ("Music", 1);
+				if (musicPref == 0) {
 						PlayerPrefTags.isMusicOn = false;
 						musicOn.SetActive (false);
 						musicOff.SetActive (true);
-				} else if (temp == 1) {
+				} else if (musicPref == 1) {
 						PlayerPrefTags.isMusicOn = true;
 						musicOn.SetActive (true);
 						musicOff.SetActive (false);
 				}
-				int temp1 = PlayerPrefs.GetInt ("Sound", 1);
-				if (temp1 == 0) {
+				int soundPref = PlayerPrefs.GetInt ("Sound", 1);
+				if (soundPref == 0) {
 						PlayerPrefTags.isSoundOn = false;
 						soundOn.SetActive (false);
 						soundOff.SetActive (true);				
@@ -101,14 +101,14 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 				// The counter starts at 1 and grows by one per menu start. The dialog shows when
 				// the counter is a multiple of 3 (the 3rd, 6th, 9th start) until AlreadyRated is
 				// 1.
-				int temp = PlayerPrefs.GetInt ("ShowRateDialog", 1);
-				int temp1 = PlayerPrefs.GetInt ("AlreadyRated", 0);
-				if (temp1 == 0 && temp % 3 == 0) {
+				int rateCounter = PlayerPrefs.GetInt ("ShowRateDialog", 1);
+				int alreadyRated = PlayerPrefs.GetInt ("AlreadyRated", 0);
+				if (alreadyRated == 0 && rateCounter % 3 == 0) {
 						ShowRateDialog ();
 				}
             
-				temp += 1;
-				PlayerPrefs.SetInt ("ShowRateDialog", temp);
+				rateCounter += 1;
+				PlayerPrefs.SetInt ("ShowRateDialog", rateCounter);
 				// The Remove Ads button stays hidden once the removeAds pref is 1.
 				if (PlayerPrefs.GetInt ("removeAds") == 1) {	
 						RemoveAds.SetActive (false);
@@ -329,7 +329,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 		/// <summary>
 		/// Closes the purchase sheet on every focus change, whether gained or lost.
 		/// </summary>
-		public void OnApplicationFocus (bool temp)
+		public void OnApplicationFocus (bool hasFocus)
 		{
 				inAppSheet.SetActive (false);
 		}
