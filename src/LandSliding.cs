@@ -37,10 +37,10 @@ public class LandSliding : MonoBehaviour {
 		FindObjectOfType<CameraShake>().Shake();
 		Rigidbody[] RockBody;
         RockBody = RockParnet.GetComponentsInChildren<Rigidbody>();
-		foreach (Rigidbody spr in RockBody)
+		foreach (Rigidbody rock in RockBody)
 		{
 			// The rocks wait kinematic until now. Releasing them lets physics pull them down.
-			spr.isKinematic = false;
+			rock.isKinematic = false;
 		}
 		Destroy(this.gameObject);
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Finishes the level when a collider tagged hurdle enters this trigger.
+/// Fails the level (GameOver) when a collider tagged hurdle enters this trigger.
 /// </summary>
 public class ObjectDropScript : MonoBehaviour 
 {
@@ -25,13 +25,13 @@ public class ObjectDropScript : MonoBehaviour
 					if (!FindObjectOfType<GameplayScript>().isGameComplete)
 					{
 
-							LevelComplete();
+							LevelFailed();
 							objectDrop.GetComponent<AudioSource>().Play();
 					}
 			}
 	}
 
-	void LevelComplete()
+	void LevelFailed()
 	{
 			FindObjectOfType<GameplayScript>().isGameComplete = true;
 			FindObjectOfType<GameplayScript>().GameOver();
