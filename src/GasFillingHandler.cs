@@ -50,7 +50,7 @@ public class GasFillingHandler : MonoBehaviour {
             // capped by the clamp.
             if (gasfilling.fillAmount < 1 && once && xp >= 100)
             {
-                gasfilling.fillAmount += 0.3f * Time.deltaTime * 1;
+                gasfilling.fillAmount += 0.3f * Time.deltaTime;
             }
         }
 
