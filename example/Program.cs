@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	const float Step = 0.02f;
+	public const float Step = 0.02f;
 
 	public static void Main (string[] args)
 	{

@@ -21,7 +21,7 @@ public class BuildTests
 		script.MM.AddComponent<AudioSource> ();
 		script.buttonClickSound = script.MM;
 		screen.SetActive (true);
-		Engine.Frame (0.02f);
+		Engine.Frame (Program.Step);
 		for (int i = 0; i < 25; i++) {
 			Assert.Equal (i >= 3, script.Locks [i].activeSelf);
 		}

@@ -150,7 +150,7 @@ public class GameplayTests
 		Assert.Equal (1, Play.Count ("Ad: interstitial 1"));
 		Play.Load ("Gameplay");
 		Game.NextButtonClicked ();
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		Assert.Equal (1, PlayerPrefs.GetInt ("LevelSelection"));
 		Assert.Equal (1, Play.Count ("Ad: interstitial 1"));
@@ -262,12 +262,12 @@ public class GameplayTests
 		Play.Wait (1);
 		Assert.Equal (0.3f, fill.fillAmount, 2);
 		PlayerPrefs.SetFloat ("CarSpeed", 1);
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.Equal (0, fill.fillAmount);
 		PlayerPrefs.SetFloat ("CarSpeed", 0.5f);
 		Play.Wait (1);
 		zone.SendMessage ("OnTriggerExit", bus);
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.Equal (0, fill.fillAmount);
 		zone.SendMessage ("OnTriggerEnter", bus);
 		Play.Wait (3.5f);
@@ -317,7 +317,7 @@ public class GameplayTests
 		Assert.False (Play.Active ("FinalTruck"));
 		front.SendMessage ("OnTriggerEnter", joint);
 		front.SendMessage ("OnTriggerEnter", joint);
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.False (front.activeSelf || Play.Active ("Back"));
 		Assert.Equal (Engine.Find ("FrontPos").transform.position, front.transform.position);
 		Assert.True (Play.Active ("FinalTruck") && Play.Active ("ObjectiveDialog") && Game.isTrailerAttached);
@@ -358,7 +358,7 @@ public class GameplayTests
 		zone.SendMessage ("OnTriggerEnter", crate);
 		Assert.True (Game.isGameComplete && Play.Active ("LevelFailDialog") && Sound ("DropSound").isPlaying);
 		Assert.Equal (1, Play.Count ("Analytics: failed"));
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.Null (Engine.Find ("DropZone"));
 	}
 }

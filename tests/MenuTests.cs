@@ -103,10 +103,10 @@ public class MenuTests
 		Menu.PrivacyPolicyClicked ();
 		Assert.Contains ("OpenURL https://store.example/more", Play.Log);
 		Assert.Contains ("OpenURL http://studio.example/privacy/", Play.Log);
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.DoesNotContain ("Ad: exit", Play.Log);
 		Engine.PressKey (KeyCode.Escape);
-		Play.Wait (0.02f);
+		Play.Wait (Program.Step);
 		Assert.Contains ("Ad: exit", Play.Log);
 		Engine.Find ("InAppSheet").SetActive (true);
 		Engine.Find ("MainMenu").SendMessage ("OnApplicationFocus", false);

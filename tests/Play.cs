@@ -25,13 +25,13 @@ static class Play
 	public static void Load (string scene)
 	{
 		Application.LoadLevel (scene);
-		Wait (0.02f);
+		Wait (Program.Step);
 	}
 
 	public static void Wait (float seconds)
 	{
-		for (int i = (int)Math.Round (seconds / 0.02f); i > 0; i--) {
-			Engine.Frame (0.02f);
+		for (int i = (int)Math.Round (seconds / Program.Step); i > 0; i--) {
+			Engine.Frame (Program.Step);
 		}
 	}
 
